@@ -34,20 +34,9 @@ public class SkuskaMagnetu : MonoBehaviour {
 						DeathSkript.GLOBAL_AUDIO_SOURCE.PlayOneShot (blipAudio[0], 1f);
 					}
 					GameObject dotyk = GameObject.Find("Dotystart");
-					GameObject[] gameObjects = GameObject.FindGameObjectsWithTag("TrapBall");
 					// Earlier held balls are released before the new one is caught, so only one
 					// stays held.
-					foreach (GameObject item in gameObjects)
-					{
-						if(item.GetComponent<Rigidbody>().isKinematic) {
-							item.GetComponent<Rigidbody>().isKinematic = false;
-						}
-						item.tag = "Lopta";
-						Vector3 zrychlenie = SkuskaMagnetu.zrychlenie;
-						// Released balls get 50 times the velocity stored when the last ball was
-						// caught.
-						item.GetComponent<Rigidbody>().AddForce(zrychlenie.x*50, zrychlenie.y*50, zrychlenie.z*50);	
-					}
+					PustiLopty();
 
 					trapBall = contact.otherCollider.gameObject;
 					// The velocity is stored before the Rigidbody turns kinematic, for use at
@@ -62,6 +51,22 @@ public class SkuskaMagnetu : MonoBehaviour {
 				}
 
 			}
+		}
+	}
+
+	public static void PustiLopty()
+	{
+		GameObject[] gameObjects = GameObject.FindGameObjectsWithTag("TrapBall");
+		foreach (GameObject item in gameObjects)
+		{
+			if(item.GetComponent<Rigidbody>().isKinematic) {
+				item.GetComponent<Rigidbody>().isKinematic = false;
+			}
+			item.tag = "Lopta";
+			Vector3 zrychlenie = SkuskaMagnetu.zrychlenie;
+			// Released balls get 50 times the velocity stored when the last ball was
+			// caught.
+			item.GetComponent<Rigidbody>().AddForce(zrychlenie.x*50, zrychlenie.y*50, zrychlenie.z*50);	
 		}
 	}
 }
