@@ -25,7 +25,12 @@ public class LevelTests {
 		Hra.Wait(0.06f);
 		Assert.Null(GameObject.Find("Tehla2"));
 		Assert.Equal(10, Main.Score_this_level);
-		Assert.Equal(3, GameObject.Find("PowerUp(Clone)").transform.position.y);
+		Assert.Null(GameObject.Find("Vybuch(Clone)"));
+		Transform power = GameObject.Find("PowerUp(Clone)").transform;
+		Assert.Equal(3, power.position.y);
+		power.position = new Vector3(0, -11, 0);
+		Hra.Wait(0.02f);
+		Assert.Null(GameObject.Find("PowerUp(Clone)"));
 		Hra.Wait(0.6f);
 		Assert.Equal(10, Main.Score_this_level);
 		Assert.Null(GameObject.Find("ScoreUp(Clone)"));
