@@ -233,7 +233,7 @@ public static class Program {
 		GameObject smrt = Obj("Smrt", 0, -6);
 		smrt.AddComponent<AudioSource>();
 		smrt.AddComponent<DeathSkript>();
-		Shown("PauseMenuWin", 0, 0, false).GetComponent<Collider>().enabled = false;
+		Shown("PauseMenuWin", 0, 0, false);
 		Shown("PlaneClear", 0, 0, false);
 		Shown("DotykBack", -2, 0, false).AddComponent<MenuBackToGame>();
 		Shown("DotykMenu", 2, 0, false).AddComponent<MenuBackToMenu>();
