@@ -40,8 +40,8 @@ public class EffectTests {
 		rotator.rotatex = true;
 		Quaternion pred = rotator.transform.rotation;
 		Hra.Wait(1);
-		Quaternion q = pred * Quaternion.Euler(0, 30f / 50, 0) * Quaternion.Euler(30f / 50, 0, 0);
-		for (int i = 1; i < 50; i++) {
+		Quaternion q = pred;
+		for (int i = 0; i < 50; i++) {
 			q = q * Quaternion.Euler(0, 30f / 50, 0) * Quaternion.Euler(30f / 50, 0, 0);
 		}
 		Assert.Equal(q.x, rotator.transform.rotation.x, 3);

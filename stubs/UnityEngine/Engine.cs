@@ -244,9 +244,7 @@ public static class Engine {
 		}
 		Each(all, "Update");
 		foreach (Routine r in routines.ToList()) {
-			if (r.owner.destroyed) {
-				routines.Remove(r);
-			} else if (r.frame < frame && Ready(r.body.Current, r.since) && !Advance(r)) {
+			if (r.owner.destroyed || (r.frame < frame && Ready(r.body.Current, r.since) && !Advance(r))) {
 				routines.Remove(r);
 			}
 		}
