@@ -438,15 +438,21 @@ public class Main : MonoBehaviour
         {
             //GET ERROR
             print(www.error);
+            www.Dispose();
         }
         else
         {
             //HIGH SCORE DB
 
             formText = www.text;
-            // The reply is expected as four numbers split by '-'; fewer than four parts throws
-            // here. Fields that fail to parse become 0.
+            // The reply is expected as four numbers split by '-'; one with fewer than four parts
+            // leaves the best scores as they are. Fields that fail to parse become 0.
             string[] playerData = formText.Split('-');
+            if (playerData.Length < 4)
+            {
+                www.Dispose();
+                yield break;
+            }
             string Scor1 = playerData[0];
             string Scor2 = playerData[1];
             string Scor3 = playerData[2];

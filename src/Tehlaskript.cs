@@ -65,6 +65,8 @@ public class Tehlaskript : MonoBehaviour {
 			// Materials are used from the end of the array backward, one per hit that leaves the
 			// brick standing.
 			gameObject.GetComponent<Renderer>().material = materialToBeChanged[startnum - 1];
+			// Gold, when it ends, gives back this material, not the one before the hit.
+			zalmat = materialToBeChanged[startnum - 1];
 			startnum -= 1;
 		}
 		if (hitPoints <= 0){
