@@ -204,9 +204,12 @@ public class PowerupSkript : MonoBehaviour {
 		if(tag == "TypPowerUp7") {
 			Main.Achiv_bonusnum += 1;  Main.AchievController(1);
 			Main.Achiv_ball_double += 1;  Main.AchievController(8);
-			// The extra ball is cloned from any existing ball; with no ball tagged Lopta, lopta is
-			// null.
+			// The extra ball is cloned from any existing ball, from one the magnet holds when no
+			// ball tagged Lopta is free.
 			GameObject lopta = GameObject.FindGameObjectWithTag("Lopta");
+			if(lopta == null) {
+				lopta = GameObject.FindGameObjectWithTag("TrapBall");
+			}
 			atachedBall = (GameObject) Instantiate(lopta, transform.position + new Vector3 (0, 0.8f,0), Quaternion.identity);
 			atachedBall.GetComponent<Rigidbody>().isKinematic = false;
 			atachedBall.GetComponent<Rigidbody>().AddForce(300, 300, 0);										

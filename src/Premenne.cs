@@ -39,10 +39,10 @@ public class Premenne : MonoBehaviour {
 								scoreUp code = up.GetComponent<scoreUp>();
 								code.DX = 0;
 								code.DY = -10;
-								// Maps the last break's world position to screen coordinates with
-								// fixed scales of 35 and 40 pixels per unit.
-								code.X = Screen.width / 2 + temppos.x * 35f;
-								code.Y = Screen.height / 2 - temppos.y * 40f;
+								// Maps the last break's world position to the pop-up's 1024x768 units
+								// with fixed scales of 35 and 40 per world unit.
+								code.X = 1024 / 2 + temppos.x * 35f;
+								code.Y = 768 / 2 - temppos.y * 40f;
 								code.Text = "+ " + temp.ToString();
 								code.Timeout = 2f;
 								code.UseTyp = 3;

@@ -67,7 +67,7 @@ public class scoreUp : MonoBehaviour {
 		Matrix4x4 svMat = GUI.matrix; // save current matrix
 
 		// substitute matrix
-		GUI.matrix = Matrix4x4.TRS(new Vector3((translationX - scale.y) / (2 * originalWidth) , 0, 0), Quaternion.identity, scale);
+		GUI.matrix = Matrix4x4.TRS(new Vector3((translationX - scale.y) / 2.0f * originalWidth , 0, 0), Quaternion.identity, scale);
 
 		// A time scale of zero means paused, so nothing is drawn.
 		if (Time.timeScale != 0) {

@@ -24,11 +24,12 @@ public class EffectTests {
 	[Fact]
 	public void FlashLightsAndRotationFollowTimeAndSound() {
 		Hra.Start("level1");
+		Object.Instantiate(GameObject.Find("Blesk"), new Vector3(0, 0, 0), Quaternion.identity);
 		ShortLightSkript.LightTime = 1;
 		Hra.Wait(0.2f);
-		Assert.True(Hra.C<Renderer>("Blesk").enabled);
+		Assert.True(Hra.C<Renderer>("Blesk").enabled && Hra.C<Renderer>("Blesk(Clone)").enabled);
 		Hra.Wait(0.1f);
-		Assert.False(Hra.C<Renderer>("Blesk").enabled);
+		Assert.False(Hra.C<Renderer>("Blesk").enabled || Hra.C<Renderer>("Blesk(Clone)").enabled);
 		AudioListener.spectrum[3] = 0.1f;
 		AudioListener.spectrum[12] = 0.2f;
 		AudioListener.spectrum[22] = 0.05f;

@@ -49,11 +49,13 @@ public class LevelTests {
 		Assert.Equal(180, Main.Score_this_level);
 		Assert.Single(GameObject.FindGameObjectsWithTag("tehla"));
 		Assert.Equal(3, Engine.Scene().Count(o => o.name == "PowerUp(Clone)"));
+		Screen.width = 1920;
+		Screen.height = 1080;
 		Hra.Wait(0.5f);
 		scoreUp popUp = Hra.C<scoreUp>("ScoreUp(Clone)");
 		Assert.Equal(180 + 720, Main.Score_this_level);
 		Assert.Equal(("+ 720", 2), (popUp.Text, popUp.UseTyp));
-		Assert.Equal(("+ 720", new Color(1, 1, 0, 1)), (GUI.drawn[0].text, GUI.drawn[0].color));
+		Assert.Equal(("+ 720", new Color(1, 1, 0, 1), 1920 / 2), (GUI.drawn[0].text, GUI.drawn[0].color, GUI.drawn[0].place.x));
 		float y = popUp.Y;
 		Hra.Wait(0.1f);
 		Assert.True(popUp.DY < -12 && popUp.Y < y - 1);
@@ -147,15 +149,16 @@ public class LevelTests {
 	}
 
 	[Fact]
-	public void TheMagnetHoldsABallAndLetsTheOneHeldBeforeGo() {
+	public void TheMagnetHoldsABallThatADoubleBallCopiesAndLetsTheOneHeldBeforeGo() {
 		Hra.Start("level1");
-		Hra.Zober(7);
 		Hra.Zober(10);
 		Hra.Do("hit Lopta Magnet");
 		Assert.Equal("TrapBall", GameObject.Find("Lopta").tag);
 		Assert.True(Hra.C<Rigidbody>("Lopta").isKinematic);
 		Assert.True(Hra.C<Renderer>("Dotystart").enabled && Hra.C<Collider>("Dotystart").enabled);
 		Assert.Equal("magnet", DeathSkript.GLOBAL_AUDIO_SOURCE.lastOneShot.name);
+		Hra.Zober(7);
+		Assert.Equal(("Lopta", false), (GameObject.Find("Lopta(Clone)").tag, Hra.C<Rigidbody>("Lopta(Clone)").isKinematic));
 		Hra.Do("hit Lopta(Clone) Magnet");
 		Assert.Equal("Lopta", GameObject.Find("Lopta").tag);
 		Assert.False(Hra.C<Rigidbody>("Lopta").isKinematic);
