@@ -234,7 +234,7 @@ public class Main : MonoBehaviour
     void Start()
     {
         // Keeps mobile screens from dimming during play.
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
         //Achievs
         Achiv_bonusnum = 0;

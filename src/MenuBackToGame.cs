@@ -28,8 +28,8 @@ public class MenuBackToGame : MonoBehaviour
         Shake.podklad = false;
         Potemnenie.GetComponent<Renderer>().enabled = false;
         Clear.GetComponent<Renderer>().enabled = false;
-        DotykBack.GetComponent<Collider>().enabled = false; ;
-        DotykMenu.GetComponent<Collider>().enabled = false; ;
+        DotykBack.GetComponent<Collider>().enabled = false;
+        DotykMenu.GetComponent<Collider>().enabled = false;
         DotykBack.GetComponent<Renderer>().enabled = false;
         DotykMenu.GetComponent<Renderer>().enabled = false;
 
