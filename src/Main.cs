@@ -425,7 +425,6 @@ public class Main : MonoBehaviour
     
     IEnumerator GetWWWScore(string Epizode) {
         //HIGH SCORE
-        string formText = string.Empty;
         WWWForm form = new WWWForm();
 		form.AddField("myform_hash", "hashcode");
 		form.AddField("myform_hra", "DeathMetal");
@@ -444,23 +443,18 @@ public class Main : MonoBehaviour
         {
             //HIGH SCORE DB
 
-            formText = www.text;
             // The reply is expected as four numbers split by '-'; one with fewer than four parts
             // leaves the best scores as they are. Fields that fail to parse become 0.
-            string[] playerData = formText.Split('-');
+            string[] playerData = www.text.Split('-');
             if (playerData.Length < 4)
             {
                 www.Dispose();
                 yield break;
             }
-            string Scor1 = playerData[0];
-            string Scor2 = playerData[1];
-            string Scor3 = playerData[2];
-            string Scor4 = playerData[3];
-            int.TryParse(Scor1, out SCORE_BEST_Episode1);
-            int.TryParse(Scor2, out SCORE_BEST_Episode2);
-            int.TryParse(Scor3, out SCORE_BEST_Episode3);
-            int.TryParse(Scor4, out SCORE_BEST_Episode4);
+            int.TryParse(playerData[0], out SCORE_BEST_Episode1);
+            int.TryParse(playerData[1], out SCORE_BEST_Episode2);
+            int.TryParse(playerData[2], out SCORE_BEST_Episode3);
+            int.TryParse(playerData[3], out SCORE_BEST_Episode4);
             www.Dispose();
         }
     }
@@ -493,10 +487,8 @@ public class Main : MonoBehaviour
 
     public static void LoadAchiev()
     {
-        int valZach = 0;
         // With no saved value it loads 0, leaving every achievement unset.
-        valZach = PlayerPrefs.GetInt("ACH", valZach);
-        Main.lachiv(valZach);
+        Main.lachiv(PlayerPrefs.GetInt("ACH", 0));
     }
 
     //UINT TO BOOLS

@@ -60,8 +60,7 @@ public class MenuStart : MonoBehaviour {
 
     IEnumerator pauza(float p)
     {
-        float TimeOut = p;
-        yield return new WaitForSeconds(TimeOut);
+        yield return new WaitForSeconds(p);
         // Only advances if Back was not pressed during the delay, which sets 2.
         if (Main.Select_epizodes == 0) {
             Main.Select_epizodes = 1;

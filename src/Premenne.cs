@@ -34,15 +34,14 @@ public class Premenne : MonoBehaviour {
 								// Bonus is the summed brick points times the count, e.g. bricks
 								// worth 10, 20 and 30 give 60 * 3 = 180.
 								int temp = ScoreUpAmount * lastDestroys;
-								Vector3 temppos = ScoreUpPosition;
-								GameObject up = Instantiate(ScoreUp, temppos, Quaternion.identity) as GameObject;
+								GameObject up = Instantiate(ScoreUp, ScoreUpPosition, Quaternion.identity) as GameObject;
 								scoreUp code = up.GetComponent<scoreUp>();
 								code.DX = 0;
 								code.DY = -10;
 								// Maps the last break's world position to the pop-up's 1024x768 units
 								// with fixed scales of 35 and 40 per world unit.
-								code.X = 1024 / 2 + temppos.x * 35f;
-								code.Y = 768 / 2 - temppos.y * 40f;
+								code.X = 1024 / 2 + ScoreUpPosition.x * 35f;
+								code.Y = 768 / 2 - ScoreUpPosition.y * 40f;
 								code.Text = "+ " + temp.ToString();
 								code.Timeout = 2f;
 								code.UseTyp = 3;

@@ -34,8 +34,7 @@ public class Shake : MonoBehaviour {
 		if (podklad != zalpodklad) {
 			zalpodklad = podklad;
 						if (podklad) {
-							Vector3 temppos = new Vector3(0,0,-1f);
-								podkladInstant = (GameObject) Instantiate(podkladPrefab, temppos, Quaternion.identity);
+								podkladInstant = (GameObject) Instantiate(podkladPrefab, new Vector3(0,0,-1f), Quaternion.identity);
 						} else {
 								DestroyObject (podkladInstant);
 						}
@@ -51,7 +50,7 @@ public class Shake : MonoBehaviour {
 			if (shakeInt != 0) {
 					// shakeInt falls by decrease per second, so 3.0 at a decrease of 5 lasts 0.6
 					// s.
-					shakeInt -= 1*decrease*Time.deltaTime;
+					shakeInt -= decrease*Time.deltaTime;
 			}
 			//Keeps it shaking
 			if (shakeInt > 0.0f) {

@@ -63,7 +63,6 @@ public class SkuskaMagnetu : MonoBehaviour {
 				item.GetComponent<Rigidbody>().isKinematic = false;
 			}
 			item.tag = "Lopta";
-			Vector3 zrychlenie = SkuskaMagnetu.zrychlenie;
 			// Released balls get 50 times the velocity stored when the last ball was
 			// caught.
 			item.GetComponent<Rigidbody>().AddForce(zrychlenie.x*50, zrychlenie.y*50, zrychlenie.z*50);	
