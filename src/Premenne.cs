@@ -33,7 +33,7 @@ public class Premenne : MonoBehaviour {
 							if (lastDestroys > 1) {
 								// Bonus is the summed brick points times the count, e.g. bricks
 								// worth 10, 20 and 30 give 60 * 3 = 180.
-								int temp = ScoreUpAmount * lastDestroys;
+								int bonus = ScoreUpAmount * lastDestroys;
 								GameObject up = Instantiate(ScoreUp, ScoreUpPosition, Quaternion.identity) as GameObject;
 								scoreUp code = up.GetComponent<scoreUp>();
 								code.DX = 0;
@@ -42,20 +42,20 @@ public class Premenne : MonoBehaviour {
 								// with fixed scales of 35 and 40 per world unit.
 								code.X = 1024 / 2 + ScoreUpPosition.x * 35f;
 								code.Y = 768 / 2 - ScoreUpPosition.y * 40f;
-								code.Text = "+ " + temp.ToString();
+								code.Text = "+ " + bonus.ToString();
 								code.Timeout = 2f;
 								code.UseTyp = 3;
 								// Style 1 below 500 points, style 2 below 2000, style 3 from 2000
 								// up.
-								if(temp < 2000) {
+								if(bonus < 2000) {
 									code.UseTyp = 2;
 								}
-								if(temp < 500) {
+								if(bonus < 500) {
 									code.UseTyp = 1;
 								}
 									code.init = true;
 									PadSkript code2 = GameObject.Find("Padlicka").GetComponent<PadSkript>();
-									code2.AddPoint(temp);
+									code2.AddPoint(bonus);
 									ScoreUpAmount = 0;
 							}
 

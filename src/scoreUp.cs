@@ -62,12 +62,12 @@ public class scoreUp : MonoBehaviour {
 
 		// compute a scale and a translation matrix
 		Vector3 scale =  new Vector3(Screen.height / originalHeight,Screen.height / originalHeight,1.0f);
-		float translationX = Screen.width / originalWidth;
+		float realScale = Screen.width / originalWidth;
 		// Restored at the end so GUI drawn later is not scaled.
 		Matrix4x4 svMat = GUI.matrix; // save current matrix
 
 		// substitute matrix
-		GUI.matrix = Matrix4x4.TRS(new Vector3((translationX - scale.y) / 2.0f * originalWidth , 0, 0), Quaternion.identity, scale);
+		GUI.matrix = Matrix4x4.TRS(new Vector3((realScale - scale.y) / 2.0f * originalWidth , 0, 0), Quaternion.identity, scale);
 
 		// A time scale of zero means paused, so nothing is drawn.
 		if (Time.timeScale != 0) {
