@@ -437,7 +437,6 @@ public class Main : MonoBehaviour
         {
             //GET ERROR
             print(www.error);
-            www.Dispose();
         }
         else
         {
@@ -446,17 +445,15 @@ public class Main : MonoBehaviour
             // The reply is expected as four numbers split by '-'; one with fewer than four parts
             // leaves the best scores as they are. Fields that fail to parse become 0.
             string[] playerData = www.text.Split('-');
-            if (playerData.Length < 4)
+            if (playerData.Length >= 4)
             {
-                www.Dispose();
-                yield break;
+                int.TryParse(playerData[0], out SCORE_BEST_Episode1);
+                int.TryParse(playerData[1], out SCORE_BEST_Episode2);
+                int.TryParse(playerData[2], out SCORE_BEST_Episode3);
+                int.TryParse(playerData[3], out SCORE_BEST_Episode4);
             }
-            int.TryParse(playerData[0], out SCORE_BEST_Episode1);
-            int.TryParse(playerData[1], out SCORE_BEST_Episode2);
-            int.TryParse(playerData[2], out SCORE_BEST_Episode3);
-            int.TryParse(playerData[3], out SCORE_BEST_Episode4);
-            www.Dispose();
         }
+        www.Dispose();
     }
     
 //////////////////ACHIVMENTS	
